@@ -100,11 +100,13 @@ public class Level_Go : MonoBehaviour {
 			GameManager.Instance.carnmbr = count;
 		}
 		
-		 // GetInt returns 0 for a missing key, so only the first launch unlocks level 1.
+		 // GetInt returns 0 for a missing key, so only the first launch unlocks level 1. Awake has
+		 // already checked the locks, so they are checked again for level 1.
 		 if(PlayerPrefs.GetInt("first")==0)
 		 {
 		 	PlayerPrefs.SetInt("first",1);
 		 	prefs1.SetLevelNumber(1);
+		 	checkLocks();
 		 }
 
         // count was just set to 1, so the right arrow always starts hidden.

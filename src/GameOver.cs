@@ -1,0 +1,4 @@
+public class GameOver {
+
+	public static bool game_Over;
+}

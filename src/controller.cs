@@ -1,0 +1,4 @@
+public class controller {
+
+	public static bool stop_timer;
+}
