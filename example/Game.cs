@@ -134,7 +134,7 @@ public static class Game
 			[Host.scene + " wait"] = (null, () => { }),
 		};
 		if (!actions.TryGetValue(Host.scene + " " + words[0], out var action)) return "no such action here";
-		if (action.button != null && Shown(action.button) == "") return action.button + " is not shown";
+		if (action.button != null && !Visible(action.button)) return action.button + " is not shown";
 		action.act();
 		for (int frame = 0; frame < Math.Round(seconds / 0.02f); frame++) Host.Frame(0.02f);
 		Input.held = KeyCode.None;
@@ -147,9 +147,14 @@ public static class Game
 		if (current >= 1 && current <= 8) for (int s = 0; s < 3; s++) stops[current - 1][s].SetActive(s == number - 1);
 	}
 
+	static bool Visible(string name)
+	{
+		return Get(name)?.activeInHierarchy == true;
+	}
+
 	static string Shown(params string[] names)
 	{
-		return string.Join(" ", names.Where(name => Get(name) != null && Get(name).activeInHierarchy));
+		return string.Join(" ", names.Where(Visible));
 	}
 
 	public static string Status()

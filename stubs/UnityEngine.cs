@@ -109,7 +109,14 @@ namespace UnityEngine
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 		public float magnitude { get { return MathF.Sqrt(x * x + y * y + z * z); } }
-		public Vector3 normalized { get { return new Vector3(x / magnitude, y / magnitude, z / magnitude); } }
+		public Vector3 normalized
+		{
+			get
+			{
+				float length = magnitude;
+				return new Vector3(x / length, y / length, z / length);
+			}
+		}
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 	}
 
