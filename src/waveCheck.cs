@@ -5,6 +5,8 @@ public class waveCheck : MonoBehaviour {
 	public GameObject[] levels;
 	bool onetime;
 	int spawnCounter = 1;
+	// The hit count whose batch was last switched on, so each wave fires once.
+	int lastWave;
 	// Use this for initialization
 	void Start ()
 	{
@@ -20,9 +22,10 @@ public class waveCheck : MonoBehaviour {
 				if (GameManager.Instance.hittednmbr == 5 || GameManager.Instance.hittednmbr == 10 ||
 				    GameManager.Instance.hittednmbr == 15 || GameManager.Instance.hittednmbr == 20)
 				{
-					if (onetime)
+					if (onetime && GameManager.Instance.hittednmbr != lastWave)
 					{
 						onetime = false;
+						lastWave = GameManager.Instance.hittednmbr;
 						// Starting at the hit count means a count of 5 turns on children 5 through
 						// 9.
 						for (int o = GameManager.Instance.hittednmbr; o < levels[i].transform.childCount; o++)

@@ -219,7 +219,9 @@ public class JobTests
 		Play("level 1");
 		Assert.Contains("enemies 10 |", Play("hits 5"));
 		Assert.True(Game.Get("level1").transform.GetChild(9).gameObject.activeSelf);
-		Assert.Contains("enemies 15 |", Play("hits 10"));
+		Game.Get("level1").transform.GetChild(9).gameObject.SetActive(false);
+		Assert.Contains("enemies 9 |", Play("wait 0.1"));
+		Assert.Contains("enemies 14 |", Play("hits 10"));
 	}
 
 	[Fact]
