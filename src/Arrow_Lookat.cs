@@ -25,13 +25,13 @@ public class Arrow_Lookat : MonoBehaviour {
 
 			// The loop does not stop at the first match, so when several stops are active the last
 			// one in the array wins. With none active, the previous facing is kept.
-			for (int added=0; added<Stopslvl1.Length;added++)
+			for (int i=0; i<Stopslvl1.Length;i++)
 			{
 				// An empty array slot throws here.
-				if(Stopslvl1[added].activeSelf)
+				if(Stopslvl1[i].activeSelf)
 				{
 
-					this.transform.LookAt(Stopslvl1[added].transform);
+					this.transform.LookAt(Stopslvl1[i].transform);
 				}
 				
 			}
@@ -39,12 +39,12 @@ public class Arrow_Lookat : MonoBehaviour {
 
 		if (prefs1.GetLevelNumberCURRENT () == 2) {
 			
-			for (int added=0; added<Stopslvl2.Length;added++)
+			for (int i=0; i<Stopslvl2.Length;i++)
 			{
-				if(Stopslvl2[added].activeSelf)
+				if(Stopslvl2[i].activeSelf)
 				{
 
-					this.transform.LookAt(Stopslvl2[added].transform);
+					this.transform.LookAt(Stopslvl2[i].transform);
 				}
 				
 			}
@@ -52,12 +52,12 @@ public class Arrow_Lookat : MonoBehaviour {
 
 		if (prefs1.GetLevelNumberCURRENT () == 3) {
 			
-			for (int added=0; added<Stopslvl3.Length;added++)
+			for (int i=0; i<Stopslvl3.Length;i++)
 			{
-				if(Stopslvl3[added].activeSelf)
+				if(Stopslvl3[i].activeSelf)
 				{
 
-					this.transform.LookAt(Stopslvl3[added].transform);
+					this.transform.LookAt(Stopslvl3[i].transform);
 				}
 				
 			}
@@ -65,12 +65,12 @@ public class Arrow_Lookat : MonoBehaviour {
 
 		if (prefs1.GetLevelNumberCURRENT () == 4) {
 			
-			for (int added=0; added<Stopslvl4.Length;added++)
+			for (int i=0; i<Stopslvl4.Length;i++)
 			{
-				if(Stopslvl4[added].activeSelf)
+				if(Stopslvl4[i].activeSelf)
 				{
 
-					this.transform.LookAt(Stopslvl4[added].transform);
+					this.transform.LookAt(Stopslvl4[i].transform);
 				}
 				
 			}
@@ -78,12 +78,12 @@ public class Arrow_Lookat : MonoBehaviour {
 
 		if (prefs1.GetLevelNumberCURRENT () == 5) {
 			
-			for (int added=0; added<Stopslvl5.Length;added++)
+			for (int i=0; i<Stopslvl5.Length;i++)
 			{
-				if(Stopslvl5[added].activeSelf)
+				if(Stopslvl5[i].activeSelf)
 				{
 
-					this.transform.LookAt(Stopslvl5[added].transform);
+					this.transform.LookAt(Stopslvl5[i].transform);
 				}
 				
 			}
@@ -91,12 +91,12 @@ public class Arrow_Lookat : MonoBehaviour {
 
 		if (prefs1.GetLevelNumberCURRENT () == 6) {
 			
-			for (int added=0; added<Stopslvl6.Length;added++)
+			for (int i=0; i<Stopslvl6.Length;i++)
 			{
-				if(Stopslvl6[added].activeSelf)
+				if(Stopslvl6[i].activeSelf)
 				{
 
-					this.transform.LookAt(Stopslvl6[added].transform);
+					this.transform.LookAt(Stopslvl6[i].transform);
 				}
 				
 			}
@@ -104,12 +104,12 @@ public class Arrow_Lookat : MonoBehaviour {
 
 		if (prefs1.GetLevelNumberCURRENT () == 7) {
 			
-			for (int added=0; added<Stopslvl7.Length;added++)
+			for (int i=0; i<Stopslvl7.Length;i++)
 			{
-				if(Stopslvl7[added].activeSelf)
+				if(Stopslvl7[i].activeSelf)
 				{
 
-					this.transform.LookAt(Stopslvl7[added].transform);
+					this.transform.LookAt(Stopslvl7[i].transform);
 				}
 				
 			}
@@ -117,12 +117,12 @@ public class Arrow_Lookat : MonoBehaviour {
 
 		if (prefs1.GetLevelNumberCURRENT () == 8) {
 			
-			for (int added=0; added<Stopslvl8.Length;added++)
+			for (int i=0; i<Stopslvl8.Length;i++)
 			{
-				if(Stopslvl8[added].activeSelf)
+				if(Stopslvl8[i].activeSelf)
 				{
 
-					this.transform.LookAt(Stopslvl8[added].transform);
+					this.transform.LookAt(Stopslvl8[i].transform);
 				}
 				
 			}
