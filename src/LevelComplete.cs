@@ -55,13 +55,10 @@ public class LevelComplete : MonoBehaviour {
 		// example, both at 5 become 6. Replays unlock nothing, and level 32 is the cap.
 		if(prefs1.GetLevelNumber()==prefs1.GetLevelNumberCURRENT())
 		{
-			int current_lvl = prefs1.GetLevelNumberCURRENT();
-			if(current_lvl < 32)
+			if(prefs1.GetLevelNumberCURRENT() < 32)
 			{
-				int pref_val = prefs1.GetLevelNumber();
-				prefs1.SetLevelNumber(pref_val + 1);
-				int cur_level = prefs1.GetLevelNumberCURRENT();
-				prefs1.SetLevelNumberCURRENT(cur_level + 1);
+				prefs1.SetLevelNumber(prefs1.GetLevelNumber() + 1);
+				prefs1.SetLevelNumberCURRENT(prefs1.GetLevelNumberCURRENT() + 1);
 			}
 		}
 	}
