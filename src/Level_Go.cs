@@ -30,7 +30,7 @@ public class Level_Go : MonoBehaviour {
 	public GameObject carlock;
 	public GameObject carlock2;
     
-    string rewarded_ad = "YOUR_UNITY_ADS_GAME_ID";
+    string gameId = "YOUR_UNITY_ADS_GAME_ID";
 	void Awake ()
 	{
 		if(!GameManager.Instance.chechk_comp)
@@ -433,7 +433,7 @@ public class Level_Go : MonoBehaviour {
 	
 			if(Advertisement.isSupported)
 			{ 
-				Advertisement.Initialize (rewarded_ad);
+				Advertisement.Initialize (gameId);
 			}
 		
 		
