@@ -3,7 +3,7 @@ using UnityEngine.Advertisements;
 using Xunit;
 
 // Each test launches the example's game on the engine stand-in and plays it as a player would.
-public class JobTests
+public class GameTests
 {
 	static void Launch(int furthest = 0, int current = 0)
 	{
